@@ -84,8 +84,8 @@ public static class Level {
 				Frame();
 				break;
 			case "hit":
-				// As a weapon's hit does.
-				Engine.objects.Find(o => o.name == name)?.SendMessage("ApplyDamage");
+				// Only the shown player's weapon hits.
+				Engine.objects.Find(o => o.name == name && Shown().Contains("Player"))?.SendMessage("ApplyDamage");
 				Frame();
 				break;
 			default:
@@ -102,7 +102,6 @@ public static class Level {
 			+ " | cleared " + PlayerPrefs.GetInt(Application.loadedLevelName);
 	}
 
-	// The objects active in the hierarchy.
 	public static IEnumerable<string> Shown() => Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.name);
 
 	// The texts of the shown labels.

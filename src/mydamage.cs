@@ -20,7 +20,8 @@ public class mydamage  : MonoBehaviour {
 
 	public void ApplyDamage()
 	{
-		StartCoroutine (timecontrol ());
+		// Run on the level's controller: a coroutine ends with its object.
+		FindObjectOfType<gamecontroler>().StartCoroutine (timecontrol ());
         StartExplosion();
 	}
 

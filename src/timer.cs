@@ -24,7 +24,7 @@ public class timer : MonoBehaviour {
 		{
 			StartCoroutine(WaitAndPrint());
 		}
-		if (time<=0) 
+		if (time<=0 && score.myscore<targetscore) 
 		{	
 			gamecontroler.isgameover=true;
 		}

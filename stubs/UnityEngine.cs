@@ -11,8 +11,8 @@ namespace UnityEngine {
 public class GameObject {
 	public string name;
 	public GameObject parent;
-	public List<GameObject> children = new List<GameObject>();
-	public List<MonoBehaviour> scripts = new List<MonoBehaviour>();
+	public List<GameObject> children = new();
+	public List<MonoBehaviour> scripts = new();
 	public bool activeSelf = true;
 	internal bool destroyed;
 
@@ -64,10 +64,12 @@ public class MonoBehaviour {
 	{
 		// As in the engine, a coroutine runs at once up to its first yield.
 		if (routine.MoveNext())
-			Engine.routines.Add(routine);
+			Engine.routines.Add(routine, gameObject);
 	}
 
 	public void BroadcastMessage(string method) => gameObject.BroadcastMessage(method);
+
+	public static T FindObjectOfType<T>() where T : MonoBehaviour => Engine.Scripts().OfType<T>().FirstOrDefault(script => script.gameObject.activeInHierarchy);
 
 	public static void Destroy(GameObject target) => target.destroyed = true;
 
@@ -78,8 +80,8 @@ public class MonoBehaviour {
 public static class Engine {
 	// Builds the scene for a build index and gives its name.
 	public static Func<int, string> scenes;
-	public static List<GameObject> objects = new List<GameObject>();
-	internal static List<IEnumerator> routines = new List<IEnumerator>();
+	public static List<GameObject> objects = new();
+	internal static Dictionary<IEnumerator, GameObject> routines = new();
 	internal static int? next;
 
 	// Runs one frame of the given real seconds, with a UI click after its Starts; true when a
@@ -100,11 +102,12 @@ public static class Engine {
 				Start(script);
 				script.Call("Update");
 			}
-		foreach (var routine in routines.ToArray()) {
+		foreach (var routine in routines.Keys.ToArray()) {
 			// A wait counts scaled time, so it never ends at time scale 0.
 			if (routine.Current is WaitForSeconds wait && (wait.seconds -= Time.deltaTime) > 0)
 				continue;
-			if (!routine.MoveNext())
+			// As in the engine, a coroutine ends with its object.
+			if (routines[routine].destroyed || !routine.MoveNext())
 				routines.Remove(routine);
 		}
 		foreach (var o in objects)
@@ -122,7 +125,7 @@ public static class Engine {
 		return true;
 	}
 
-	static MonoBehaviour[] Scripts() => objects.SelectMany(o => o.scripts).ToArray();
+	internal static MonoBehaviour[] Scripts() => objects.SelectMany(o => o.scripts).ToArray();
 
 	static void Starts()
 	{
@@ -146,11 +149,11 @@ public class WaitForSeconds {
 	public WaitForSeconds(float seconds) => this.seconds = seconds;
 }
 
-public enum KeyCode { Escape = 27 }
+public enum KeyCode { Escape }
 
 public static class Input {
 	// Keys down in this frame: the host presses them, and the frame's end lets them go.
-	public static HashSet<KeyCode> down = new HashSet<KeyCode>();
+	public static HashSet<KeyCode> down = new();
 
 	public static bool GetKeyDown(KeyCode key) => down.Contains(key);
 }
@@ -175,7 +178,7 @@ public static class SleepTimeout { public const int NeverSleep = -1; }
 public static class AudioListener { public static bool pause; }
 
 public static class PlayerPrefs {
-	static Dictionary<string, int> values = new Dictionary<string, int>();
+	static Dictionary<string, int> values = new();
 
 	public static void SetInt(string key, int value) => values[key] = value;
 

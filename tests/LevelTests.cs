@@ -10,7 +10,7 @@ using Xunit;
 // Each test plays the level that example/ builds, with the commands a user types.
 public class LevelTests {
 	// What the ad stand-in writes.
-	readonly StringWriter ads = new StringWriter();
+	readonly StringWriter ads = new();
 
 	public LevelTests()
 	{
@@ -91,7 +91,7 @@ public class LevelTests {
 	[Fact]
 	public void ReachingTheTargetInTimeClearsAndMarksTheLevel()
 	{
-		Play(6, "click enter", "score 10", "wait 1");
+		Play(6, "click enter", "wait 89", "score 10", "wait 1");
 		Assert.False(Shown("ClearPanel"));
 		Level.Do("wait 1");
 		Assert.True(Shown("ClearPanel"));
