@@ -46,7 +46,7 @@ public class gamecontroler : MonoBehaviour {
         AudioListener.pause = false;
     }
 
-	IEnumerator WaitAndPrint()
+	IEnumerator WaitAndClear()
 	{
 		yield return new WaitForSeconds(2);
 		isgmeclear=true;
@@ -55,7 +55,7 @@ public class gamecontroler : MonoBehaviour {
 	{
 		if(score.myscore>=targetscore)
 		{
-			StartCoroutine(WaitAndPrint());
+			StartCoroutine(WaitAndClear());
 		}
         if (CF2Input.GetKeyDown(KeyCode.Escape))
         {

@@ -22,7 +22,7 @@ public class timer : MonoBehaviour {
 		// A win only counts while time remains, and the clear flag is set 1.5 seconds later.
 		if (score.myscore>=targetscore && time>=0)
 		{
-			StartCoroutine(WaitAndPrint());
+			StartCoroutine(WaitAndClear());
 		}
 		if (time<=0 && score.myscore<targetscore) 
 		{	
@@ -41,13 +41,13 @@ public class timer : MonoBehaviour {
 		timerLabel.text = "Timer : " + string .Format("{0:0}:{1:00}",minutes,seconds);
 
 	}
-	IEnumerator WaitAndPrint()
+	IEnumerator WaitAndClear()
 	{
 		yield return new WaitForSeconds(1.5f);
 		gamecontroler.isgmeclear=true;
 
 	}
-	IEnumerator WaitAndPrint2()
+	IEnumerator WaitAndGameOver()
 	{
 		yield return new WaitForSeconds(0);
 		gamecontroler.isgameover=true;
