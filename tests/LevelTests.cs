@@ -126,7 +126,7 @@ public class LevelTests {
 		Assert.Equal(1, Time.timeScale);
 	}
 
-	// The rules the jobs rest on.
+	// The rules they rest on.
 
 	[Fact]
 	public void NoClearBelowTheTarget()
