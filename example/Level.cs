@@ -85,7 +85,8 @@ public static class Level {
 				break;
 			case "hit":
 				// Only the shown player's weapon hits.
-				Engine.objects.Find(o => o.name == name && Shown().Contains("Player"))?.SendMessage("ApplyDamage");
+				if (Shown().Contains("Player"))
+					Engine.objects.Find(o => o.name == name)?.SendMessage("ApplyDamage");
 				Frame();
 				break;
 			default:
